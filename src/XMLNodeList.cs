@@ -1,0 +1,26 @@
+using System.Collections;
+
+public class XMLNodeList : ArrayList
+{
+  public XMLNodeList()
+  {
+
+  }
+
+  public XMLNode Pop()
+  {
+    XMLNode nod = null;
+
+    nod = (XMLNode) this[ Count - 1 ];
+
+    Remove( nod );
+
+    return nod;
+  }
+
+  public int Push( XMLNode item )
+  {
+    Add( item );
+    return Count;
+  }
+}
