@@ -23,7 +23,7 @@ public class CameraRotator : MonoBehaviour
 		if(mode == 1)
 		{
 			transform.Rotate(axis, -Speed * Time.deltaTime);
-			if(transform.rotation.eulerAngles.x < 360-Angle)
+			if(transform.rotation.eulerAngles.z < 360-Angle)
 			{
 				mode = 2;
 			}
@@ -31,9 +31,9 @@ public class CameraRotator : MonoBehaviour
 		else if(mode == 2)
 		{
 			transform.Rotate(axis, Speed * Time.deltaTime);
-			if(transform.rotation.eulerAngles.x < 180)
+			if(transform.rotation.eulerAngles.z < 180)
 			{
-				if(transform.rotation.eulerAngles.x > Angle)
+				if(transform.rotation.eulerAngles.z > Angle)
 				{
 					mode = 3;
 				}
@@ -41,9 +41,9 @@ public class CameraRotator : MonoBehaviour
 		}
 		else if(mode == 3)
 		{
-			if(transform.rotation.eulerAngles.x > 0)
+			if(transform.rotation.eulerAngles.z > 0)
 			{
-				if(transform.rotation.eulerAngles.x < 180)
+				if(transform.rotation.eulerAngles.z < 180)
 				{
 					transform.Rotate(axis, -Speed * Time.deltaTime);
 				}

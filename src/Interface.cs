@@ -105,6 +105,7 @@ public static class Interface
         // Read from the "banner" text resource. A missing or unparseable value gives false and
         // logs an error.
         BannerShow = GetBannerFromFile();
+        SetBundleFromFile();
 
 
 
@@ -315,8 +316,8 @@ public static class Interface
 
         ShadowLabel(centerRect, text);
 
-        // The clickable area extends 1.5 button widths on each side whatever rightWidth is.
-        var r = new Rect(centerRect.x - defaultButtonSizeX * 1.5f, centerRect.y, centerRect.width + defaultButtonSizeX * 3f, centerRect.height);
+        // The clickable area runs from the left part's left end to the right part's right end.
+        var r = new Rect(centerRect.x - defaultButtonSizeX * 1.5f, centerRect.y, defaultButtonSizeX * 1.5f + centerRect.width + rightWidth, centerRect.height);
         // An empty button in the plain style is drawn last, so it takes the click over the drawn
         // parts.
         return GUI.Button(r, string.Empty, defaultStyle);
@@ -331,10 +332,10 @@ public static class Interface
         }
 
         // Touch y counts from the bottom and GUI y from the top, so the rect is flipped using
-        // fullScreen.height. With a banner, that height excludes the banner strip.
+        // the screen's height.
         foreach (Touch touch in Input.touches)
         {
-            if (touch.position.x >= rect.x && touch.position.x <= rect.x + rect.width && touch.position.y >= fullScreen.height - rect.y - rect.height && touch.position.y <= fullScreen.height - rect.y)
+            if (touch.position.x >= rect.x && touch.position.x <= rect.x + rect.width && touch.position.y >= Screen.height - rect.y - rect.height && touch.position.y <= Screen.height - rect.y)
             {
                 return true;
             }

@@ -79,7 +79,7 @@ public class SplineMove : MonoBehaviour
         if (target != null)
             targetPos = target.position;
         if (start != null)
-            if (start.position != startPos) startPos = start.position;
+            if (start.position != startPos) { startPos = start.position; changeBezier(); }
 
         // targetLastPosition is refreshed only while the preview is enabled, so with the preview
         // off, a target that has moved rebuilds the curve every frame.
@@ -91,16 +91,12 @@ public class SplineMove : MonoBehaviour
 
         if (isPreviewEnabled == true)
         {
-            // Spheres move only on frames when the target moved, so after ShowPreview they stay
-            // parked until the target next moves.
-            if (targetPos != targetLastPosition)
+            // Spheres follow the arc every frame while the preview is on.
+            for (int i = 0; i < spheres.Length; i++)
             {
-                for (int i = 0; i < spheres.Length; i++)
-                {
-                    // The parameter reduces to i / count. With 40 spheres t runs from 0 to 0.975,
-                    // so the last sphere sits just short of the target.
-                    spheres[i].transform.position = curve.GetPoint((i * 0.1f) / (spheres.Length / 10f));
-                }
+                // The parameter reduces to i / count. With 40 spheres t runs from 0 to 0.975,
+                // so the last sphere sits just short of the target.
+                spheres[i].transform.position = curve.GetPoint((i * 0.1f) / (spheres.Length / 10f));
             }
 
             if (target != null)

@@ -1,8 +1,6 @@
 using UnityEngine;
 using AMConfigsParser;
-using AMInstall;
 using AMLogging;
-using AMInAppPurchasing;
 
 namespace AMAnalyticsLite {
 	public class AMAnalyticsLite: MonoBehaviour {

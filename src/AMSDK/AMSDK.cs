@@ -45,11 +45,12 @@ namespace AMSDK
 		}
 
 		/// <summary>
-		/// Each call adds another Tick handler and none is removed, so after two calls every tick
-		/// reports twice. The reported value is always false.
+		/// Each call starts a new timer, so a new callback replaces the earlier one. The reported
+		/// value is always false.
 		/// </summary>
 		public static void StartTimerDisplayedBanner (float interval, Action<bool> callback)
 		{
+			Instance.timer = new AMTimer();
 			Instance.timer.interval = interval;
 			Instance.timer.start ();
 			Instance.timer.Tick += () => {
@@ -70,6 +71,7 @@ namespace AMSDK
 		/// </summary>
 		void Start ()
 		{		
+			Instance = this;
 			if (AMConfigsParser.AMParseJsonConfig.instance == null) {
 				new GameObject ("AMConfigsParser").AddComponent (typeof(AMConfigsParser.AMParseJsonConfig));
 

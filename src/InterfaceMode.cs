@@ -1,0 +1,11 @@
+// Режимы работы интерфейса
+public enum InterfaceMode {
+	MainMenu,
+	LevelSelect,
+	MultiplayerSelect,
+	Settings,
+	Game,
+	GameMenu,
+	Win,
+	Loose
+}

@@ -1,0 +1,51 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// The game keeps statics, so tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// Each test starts from an empty scene on the engine stand-in, with the build's scenes filled as the example host does.
+public abstract class Scene
+{
+	protected static readonly string[] Scenes = { "menu", "yard", "eat", "play", "walk", "sleep" };
+
+	protected Scene()
+	{
+		Player.Reset();
+		Player.PrefsFile = null;
+		Localizator.defaultLanguage = SystemLanguage.English;
+		MusicPlayer.Enabled = true;
+		SoundPlayer.Enabled = true;
+		Player.SetScenes(Scenes, Fill);
+	}
+
+	protected virtual void Fill(int index)
+	{
+		GameObject camera = new GameObject("Main Camera");
+		camera.tag = "MainCamera";
+		camera.AddComponent<Camera>();
+	}
+
+	protected static void Frames(int count = 1)
+	{
+		for (int i = 0; i < count; i++)
+			Player.Frame();
+	}
+
+	protected static void Click(Rect rect)
+	{
+		Player.Click(rect.x + rect.width / 2, rect.y + rect.height / 2);
+		Player.Frame();
+	}
+
+	protected static string Gui(string start)
+	{
+		return Player.Gui.FirstOrDefault(line => line.StartsWith(start));
+	}
+
+	protected static bool Logged(string text)
+	{
+		return Player.Log.Any(line => line.Contains(text));
+	}
+}
