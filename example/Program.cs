@@ -1,16 +1,23 @@
 // The example host: it does the part of Unity's player and of the build's scene files for the game's scripts.
 // It fills each scene of the build with its objects, runs frames on the engine stand-in (stubs/) and reads typed input.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Object = UnityEngine.Object;
 
 static class Program
 {
 	static readonly string[] Scenes = { "menu", "yard", "eat", "play", "walk", "sleep" };
+	// The `set` edits of each scene, given again before Awake whenever that scene loads later, as a saved scene's values.
+	static readonly List<string[]> Edits = new List<string[]>();
+	static readonly List<GameObject> Prefabs = new List<GameObject>();
+	static readonly HashSet<Component> SceneMade = new HashSet<Component>();
+	static bool adding;
 
 	static void Fill(int index)
 	{
@@ -61,6 +68,21 @@ static class Program
 			Player.Language = language;
 		Player.LoadPrefs();
 		Player.SetScenes(Scenes, Fill);
+		Player.Inspect = component =>
+		{
+			if (!adding)
+				SceneMade.Add(component);
+			foreach (string[] edit in Edits)
+				if (edit[0] == Application.loadedLevel.ToString() && edit[2] == component.name && Type(edit[3]).IsInstanceOfType(component))
+					try
+					{
+						Set(component, edit[4], string.Join(" ", edit.Skip(5)));
+					}
+					catch (Exception e)
+					{
+						Console.WriteLine("error: " + e.Message);
+					}
+		};
 		Player.Load(0);
 		Player.Frame();
 		Print();
@@ -69,7 +91,7 @@ static class Program
 		{
 			try
 			{
-				Run(line.Split(' ', StringSplitOptions.RemoveEmptyEntries));
+				Run(Regex.Matches(line, "\"[^\"]*\"|\\S+").Select(m => m.Value.Trim('"')).ToArray());
 			}
 			catch (Exception e)
 			{
@@ -123,14 +145,23 @@ static class Program
 				Player.Collide(Find(words[1]), Find(words[2]));
 				break;
 			case "add":
+				adding = true;
 				(Player.Find(words[1]) ?? new GameObject(words[1])).AddComponent(Type(words[2]));
+				adding = false;
 				return;
 			case "tag":
 				Find(words[1]).tag = words[2];
 				return;
 			case "set":
-				Set(Find(words[1]).GetComponent(Type(words[2])), words[3], string.Join(" ", words.Skip(4)));
-				return;
+				Component component = Find(words[1]).GetComponent(Type(words[2]));
+				Set(component, words[3], string.Join(" ", words.Skip(4)));
+				if (component == null || !SceneMade.Contains(component))
+					return;
+				// A component of the scene's own objects: the value is saved in the scene, which loads again with it.
+				Edits.Add(new[] { Application.loadedLevel.ToString() }.Concat(words).ToArray());
+				Player.Load(Application.loadedLevel);
+				Console.WriteLine("scene " + Scenes[Application.loadedLevel] + " loaded again with its saved values");
+				break;
 			case "quit":
 				Player.Quit();
 				return;
@@ -148,7 +179,7 @@ static class Program
 
 	static GameObject Find(string name)
 	{
-		GameObject go = Player.Find(name);
+		GameObject go = Player.Find(name) ?? Prefabs.Find(prefab => prefab.name == name);
 		if (go == null)
 			throw new ArgumentException("no object " + name + " in the scene");
 		return go;
@@ -205,6 +236,8 @@ static class Program
 			// A GameObject field holds a prefab, an asset outside the scene.
 			GameObject prefab = Find(text);
 			Player.MakePrefab(prefab);
+			if (!Prefabs.Contains(prefab))
+				Prefabs.Add(prefab);
 			return prefab;
 		}
 		if (type == typeof(Transform))

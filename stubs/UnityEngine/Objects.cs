@@ -166,6 +166,8 @@ namespace UnityEngine
 					f.SetValue(c, new GUIStyle());
 			}
 			Attach(c);
+			if (Player.Inspect != null)
+				Player.Inspect(c);
 			if (c is MonoBehaviour b)
 				Player.Send(b, "Awake");
 			return c;
