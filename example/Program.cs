@@ -170,6 +170,9 @@ static class Program
 				return;
 		}
 		Player.Frame();
+		// A level loaded at the end of that frame: its first frame shows the new scene.
+		if (Time.timeSinceLevelLoad == 0 && !Player.Quitted)
+			Player.Frame();
 	}
 
 	static float Number(string text)
