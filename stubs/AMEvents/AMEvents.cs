@@ -1,6 +1,8 @@
 // Stand-in for the ad plugin's AMEvents class (ads are not rebuilt; there is no ad network here):
 // only the members this game's scripts call. It starts at once, shows no start popup and has no interstitial loaded.
+// Statuses it is asked to show follow one another half a second apart, the end of the show coming with the last.
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 namespace AMEvents
@@ -22,11 +24,13 @@ namespace AMEvents
 
 		public static void SetStatus(string[] statuses, bool show)
 		{
+			float at = Time.time;
 			foreach (string status in statuses)
-				if (ChangeStatus != null)
-					ChangeStatus(status, 1);
-			if (EndShowStatus != null)
-				EndShowStatus();
+			{
+				Player.invokes.Add(new KeyValuePair<float, Action>(at, () => { if (ChangeStatus != null) ChangeStatus(status, 1); }));
+				at += 0.5f;
+			}
+			Player.invokes.Add(new KeyValuePair<float, Action>(at - 0.5f, () => { if (EndShowStatus != null) EndShowStatus(); }));
 		}
 
 		public static bool IsInterstitialLoaded()
