@@ -44,7 +44,6 @@ public class SdkTests : Scene
 	public void AmsdkCallsTheLatestBannerCallbackWhileItLivesThenRemovesItself()
 	{
 		new GameObject("AMSDK").AddComponent<SDK>();
-		Frames();
 		List<string> calls = new List<string>();
 		SDK.StartTimerDisplayedBanner(0.02f, shown => calls.Add("first " + shown));
 		SDK.StartTimerDisplayedBanner(0.02f, shown => calls.Add("second " + shown));

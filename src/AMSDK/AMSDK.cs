@@ -65,13 +65,17 @@ namespace AMSDK
 			Instance.timer.stop ();
 		}
 
+		void Awake ()
+		{
+			Instance = this;
+		}
+
 		/// <summary>
 		/// A parser is created only when none exists; once parsing ends, LoadPlugin destroys this
 		/// object.
 		/// </summary>
 		void Start ()
 		{		
-			Instance = this;
 			if (AMConfigsParser.AMParseJsonConfig.instance == null) {
 				new GameObject ("AMConfigsParser").AddComponent (typeof(AMConfigsParser.AMParseJsonConfig));
 
