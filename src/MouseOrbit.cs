@@ -89,6 +89,7 @@ public class MouseOrbit : MonoBehaviour
                         distance -= Vector2.Distance(a.deltaPosition, b.deltaPosition) * pinchSpeed / 10;
 
                     lastDist = curDist;
+                    distance = Mathf.Clamp(distance, minDistance, maxDistance);
                 }
             }
             
