@@ -112,11 +112,11 @@ public class SplineMove : MonoBehaviour
 
     void changeBezier()
     {
-        // The control point is the midpoint between this object and the target, raised by half
+        // The control point is the midpoint between the start and the target, raised by half
         // their distance. From the origin to (10,0,0) that gives (5,5,0).
-        Vector3 a = targetPos - transform.position;
+        Vector3 a = targetPos - startPos;
 
-        Vector3 b = Vector3.MoveTowards(transform.position, targetPos, a.magnitude / 2);
+        Vector3 b = Vector3.MoveTowards(startPos, targetPos, a.magnitude / 2);
         center = b + Vector3.up * (a.magnitude / 2);
 
         curve = new Bezier3(startPos, center, targetPos);
