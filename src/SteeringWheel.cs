@@ -35,11 +35,11 @@ public class SteeringWheel : MonoBehaviour
 		{
 			foreach(Touch touch in Input.touches)
 				if(touch.position.x > position.x && touch.position.x < position.x + position.width)
-					if(touch.position.y > Interface.bannerSizeY && touch.position.y < Interface.bannerSizeY + position.y)
+					if(touch.position.y > Screen.height - position.y - position.height && touch.position.y < Screen.height - position.y)
 					{
 						if(touch.deltaPosition != Vector2.zero)
 						{
-							if(touch.position.y > position.y + position.height/2 - Interface.bannerSizeY)
+							if(touch.position.y > Screen.height - position.y - position.height/2)
 							{
 								Angle += touch.deltaPosition.x;
 							}
