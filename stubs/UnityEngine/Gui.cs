@@ -58,8 +58,11 @@ namespace UnityEngine
 		static void Record(string kind, string content, Rect rect, string end = "")
 		{
 			float angle = (float)(Math.Atan2(matrix.m10, matrix.m00) * 180 / Math.PI);
+			// the pivot of a turn is the point it leaves in place: (I - R) p = t
+			float c = 1 - matrix.m00, s = matrix.m10, d = c * c + s * s;
 			Player.Gui.Add(string.Format(CultureInfo.InvariantCulture, "{0} {1} ({2:0.##}, {3:0.##}, {4:0.##}, {5:0.##}){6}{7}",
-				kind, content, rect.x, rect.y, rect.width, rect.height, Math.Abs(angle) > 0.01 ? string.Format(CultureInfo.InvariantCulture, " angle {0:0.##}", angle) : "", end));
+				kind, content, rect.x, rect.y, rect.width, rect.height, Math.Abs(angle) > 0.01 ? string.Format(CultureInfo.InvariantCulture, " angle {0:0.##} about ({1:0.##}, {2:0.##})", angle,
+				(c * matrix.m03 - s * matrix.m13) / d, (s * matrix.m03 + c * matrix.m13) / d) : "", end));
 		}
 
 		static string Name(Texture texture)
