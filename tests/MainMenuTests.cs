@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -150,9 +149,6 @@ public class MainMenuTests : Scene
 		finally
 		{
 			Player.ResourcesFolder = shipped;
-			// The banner's height stays in Interface after a Reinit without it; the other tests have no banner.
-			typeof(Interface).GetField("_bannerSizeY", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0f);
-			Interface.Reinit();
 		}
 	}
 

@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -18,6 +19,9 @@ public abstract class Scene
 		MusicPlayer.Enabled = true;
 		SoundPlayer.Enabled = true;
 		Player.SetScenes(Scenes, Fill);
+		// A test with a banner leaves its height in Interface, whose Reinit keeps it without one.
+		typeof(Interface).GetField("_bannerSizeY", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0f);
+		Interface.Reinit();
 	}
 
 	protected virtual void Fill(int index)
