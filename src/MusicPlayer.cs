@@ -60,6 +60,7 @@ public class MusicPlayer : MonoBehaviour {
 				Destroy(gameObject);
 			else
 				Destroy(this);
+			enabled = false;
 		}
 	}
 
@@ -145,10 +146,6 @@ public class MusicPlayer : MonoBehaviour {
 			// Обработка флага выключения
 			if(!GetComponent<AudioSource>().enabled)
 				GetComponent<AudioSource>().enabled = true;
-
-			// Если играющий звук закончился
-			if(!GetComponent<AudioSource>().isPlaying)
-				PlayRandomTrack();
 		}
 
 		if(UserInterface.Instance != null) {
