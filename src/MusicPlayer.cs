@@ -60,7 +60,6 @@ public class MusicPlayer : MonoBehaviour {
 				Destroy(gameObject);
 			else
 				Destroy(this);
-			enabled = false;
 		}
 	}
 
