@@ -3,37 +3,9 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Issue 5, in the game: the scenes filled as the example host fills them, reached from the menu.
+// In the game: the scenes reached from the menu.
 public class GameTests : Scene
 {
-	protected override void Fill(int index)
-	{
-		base.Fill(index);
-		if (index == 0)
-		{
-			new GameObject("Menu").AddComponent<MainMenu>();
-			new GameObject("Music").AddComponent<MusicPlayer>();
-			return;
-		}
-		new GameObject("Interface").AddComponent<UserInterface>();
-		GameObject horse = new GameObject("Horse");
-		if (index == 1)
-			horse.AddComponent<HorseButtScript>();
-		else
-			horse.AddComponent<Animation>();
-		if (index == 2)
-			horse.AddComponent<Eat>();
-		if (index == 3)
-		{
-			horse.AddComponent<AudioSource>();
-			horse.AddComponent<Play>().heidh = Clip("Sounds/heidh");
-		}
-		if (index == 4)
-			horse.AddComponent<HorseCaracter>();
-		if (index == 5)
-			horse.AddComponent<Sleep>();
-	}
-
 	static UserInterface Ui { get { return UserInterface.Instance; } }
 
 	static AudioClip Clip(string path)
@@ -51,11 +23,6 @@ public class GameTests : Scene
 	}
 
 	// Pause (760, 40); the centre buttons: Menu (310, 240), Restart (400, 240), Play or Next (490, 240).
-	static void Tap(float x, float y)
-	{
-		Player.Click(x, y);
-		Frames();
-	}
 
 	static string[] Played()
 	{

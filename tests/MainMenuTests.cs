@@ -5,16 +5,6 @@ using Xunit;
 
 public class MainMenuTests : Scene
 {
-	protected override void Fill(int index)
-	{
-		base.Fill(index);
-		if (index == 0)
-		{
-			new GameObject("Menu").AddComponent<MainMenu>();
-			new GameObject("Music").AddComponent<MusicPlayer>();
-		}
-	}
-
 	// The menu scene with the inspector's values, after its first frame.
 	static MainMenu Menu(Action<MainMenu> inspector = null)
 	{
@@ -22,12 +12,6 @@ public class MainMenuTests : Scene
 		Player.Load(0);
 		Frames();
 		return MainMenu.Instance;
-	}
-
-	static void ClickAt(float x, float y)
-	{
-		Player.Click(x, y);
-		Player.Frame();
 	}
 
 	[Fact]
@@ -38,7 +22,7 @@ public class MainMenuTests : Scene
 		Assert.NotNull(Gui("label \"Play\" (280, 360, 240, 90)"));
 		Assert.NotNull(Gui("button OptionsButton"));
 		Assert.NotNull(Gui("button CloseButton"));
-		ClickAt(600, 400);
+		Tap(600, 400);
 		Assert.Equal(1, Application.loadedLevel);
 	}
 
@@ -65,16 +49,16 @@ public class MainMenuTests : Scene
 		PlayerPrefs.SetInt("completed", 1);
 		Texture2D level = new Texture2D(1, 1) { name = "level" };
 		MainMenu menu = Menu(m => { m.LevelChange = true; m.LockedLevels = true; m.Levels = new[] { level, level, level }; });
-		ClickAt(400, 400);
+		Tap(400, 400);
 		Assert.Equal(InterfaceMode.LevelSelect, menu.Mode);
 		Frames();
 		Assert.NotNull(Gui("button LockedButton (445, 195, 60, 60)"));
-		ClickAt(475, 225);
+		Tap(475, 225);
 		Assert.Equal(0, Application.loadedLevel);
-		ClickAt(760, 40);
+		Tap(760, 40);
 		Assert.Equal(InterfaceMode.MainMenu, menu.Mode);
-		ClickAt(400, 400);
-		ClickAt(385, 225);
+		Tap(400, 400);
+		Tap(385, 225);
 		Assert.Equal(2, Application.loadedLevel);
 	}
 
@@ -83,16 +67,16 @@ public class MainMenuTests : Scene
 	{
 		MainMenu menu = Menu(m => m.ControlsChoice = true);
 		Interface.UseAccelerometer = false;
-		ClickAt(40, 40);
+		Tap(40, 40);
 		Assert.Equal(InterfaceMode.Settings, menu.Mode);
-		ClickAt(310, 240);
+		Tap(310, 240);
 		Assert.False(MusicPlayer.Enabled);
 		Assert.False(menu.audio.enabled);
 		Assert.True(Logged("audio: clip at point click"));
-		ClickAt(490, 240);
+		Tap(490, 240);
 		Assert.False(SoundPlayer.Enabled);
 		Player.Log.Clear();
-		ClickAt(400, 390);
+		Tap(400, 390);
 		Assert.True(Interface.UseAccelerometer);
 		Assert.False(Logged("clip at point"));
 		Player.Key(KeyCode.Escape);
@@ -114,16 +98,16 @@ public class MainMenuTests : Scene
 		Player.SetScenes(new[] { "menu", "yard", "BTNetworkLoader", "WFNetworkLoader" }, Fill);
 		Menu(m => m.WFMultiplayer = true);
 		Assert.NotNull(Gui("label \"Single player\""));
-		ClickAt(600, 315);
+		Tap(600, 315);
 		Assert.Equal(3, Application.loadedLevel);
 
 		MainMenu menu = Menu(m => m.WFMultiplayer = m.BTMultiplayer = true);
-		ClickAt(600, 315);
+		Tap(600, 315);
 		Assert.Equal(InterfaceMode.MultiplayerSelect, menu.Mode);
-		ClickAt(760, 40);
+		Tap(760, 40);
 		Assert.Equal(InterfaceMode.MainMenu, menu.Mode);
-		ClickAt(600, 315);
-		ClickAt(300, 240);
+		Tap(600, 315);
+		Tap(300, 240);
 		Assert.Equal(2, Application.loadedLevel);
 	}
 

@@ -6,7 +6,7 @@ using Xunit;
 // The game keeps statics, so tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Each test starts from an empty scene on the engine stand-in, with the build's scenes filled as the example host does.
+// Each test starts from an empty scene on the engine stand-in.
 public abstract class Scene
 {
 	protected static readonly string[] Scenes = { "menu", "yard", "eat", "play", "walk", "sleep" };
@@ -24,11 +24,35 @@ public abstract class Scene
 		Interface.Reinit();
 	}
 
-	protected virtual void Fill(int index)
+	// The build's scenes, filled as the example host fills them.
+	protected static void Fill(int index)
 	{
 		GameObject camera = new GameObject("Main Camera");
 		camera.tag = "MainCamera";
 		camera.AddComponent<Camera>();
+		if (index == 0)
+		{
+			new GameObject("Menu").AddComponent<MainMenu>();
+			new GameObject("Music").AddComponent<MusicPlayer>();
+			return;
+		}
+		new GameObject("Interface").AddComponent<UserInterface>();
+		GameObject horse = new GameObject("Horse");
+		if (index == 1)
+			horse.AddComponent<HorseButtScript>();
+		else
+			horse.AddComponent<Animation>();
+		if (index == 2)
+			horse.AddComponent<Eat>();
+		if (index == 3)
+		{
+			horse.AddComponent<AudioSource>();
+			horse.AddComponent<Play>().heidh = (AudioClip)Player.Asset("Sounds/heidh", typeof(AudioClip));
+		}
+		if (index == 4)
+			horse.AddComponent<HorseCaracter>();
+		if (index == 5)
+			horse.AddComponent<Sleep>();
 	}
 
 	protected static void Frames(int count = 1)
@@ -37,9 +61,9 @@ public abstract class Scene
 			Player.Frame();
 	}
 
-	protected static void Click(Rect rect)
+	protected static void Tap(float x, float y)
 	{
-		Player.Click(rect.x + rect.width / 2, rect.y + rect.height / 2);
+		Player.Click(x, y);
 		Player.Frame();
 	}
 

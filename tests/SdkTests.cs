@@ -194,8 +194,8 @@ public class SdkTests : Scene
 		{
 			new GameObject("Social").AddComponent<SocialButtons>();
 			Frames();
-			Click(new Rect(10, 405, 60, 60));
-			Click(new Rect(730, 405, 60, 60));
+			Tap(40, 435);
+			Tap(760, 435);
 			Assert.Equal("Application.OpenURL fb.my|Application.OpenURL tw.my", string.Join("|", Player.Log));
 		}, "links.txt", "org.other;fb.other;tw.other\norg.my;fb.my;tw.my\n", "bundle.txt", "org.my.game");
 	}
