@@ -162,6 +162,9 @@ static class Program
 				Player.Load(Application.loadedLevel);
 				Console.WriteLine("scene " + Scenes[Application.loadedLevel] + " loaded again with its saved values");
 				break;
+			case "show":
+				Show(Find(words[1]));
+				return;
 			case "quit":
 				Player.Quit();
 				return;
@@ -173,6 +176,15 @@ static class Program
 		// A level loaded at the end of that frame: its first frame shows the new scene.
 		if (Time.timeSinceLevelLoad == 0 && !Player.Quitted)
 			Player.Frame();
+	}
+
+	// The object's place and its components' public fields, as the inspector shows them.
+	static void Show(GameObject go)
+	{
+		Console.WriteLine(go.name + " (" + go.tag + ") at " + go.transform.position + ", angles " + go.transform.eulerAngles);
+		foreach (Component component in go.GetComponents<Component>())
+			Console.WriteLine("  " + component.GetType().Name + string.Concat(component.GetType().GetFields().Where(f => !f.IsStatic)
+				.Select(f => " " + f.Name + "=" + (f.GetValue(component) is Array array ? string.Join(",", array.Cast<object>()) : f.GetValue(component)))));
 	}
 
 	static float Number(string text)
