@@ -206,17 +206,20 @@ namespace UnityEngine
 			if (!Directory.Exists(folder))
 				return new Object[0];
 			return Directory.GetFiles(folder, "*", SearchOption.AllDirectories)
-				.Select(file => Path.GetRelativePath(Player.ResourcesFolder, file).Replace('\\', '/'))
 				.OrderBy(file => file, StringComparer.Ordinal)
-				.SelectMany(file => LoadFile(Path.ChangeExtension(file, null))).ToArray();
+				.SelectMany(file => Assets(file, Path.GetRelativePath(Player.ResourcesFolder, file).Replace('\\', '/'))).ToArray();
 		}
 
 		internal static Object[] LoadFile(string path)
 		{
 			string folder = Path.GetDirectoryName(Path.Combine(Player.ResourcesFolder, path));
 			string file = Directory.Exists(folder) ? Directory.GetFiles(folder, Path.GetFileName(path) + ".*").OrderBy(f => f, StringComparer.Ordinal).FirstOrDefault() : null;
-			if (file == null)
-				return new Object[0];
+			return file == null ? new Object[0] : Assets(file, path);
+		}
+
+		// The assets of one file, read once; path is the file's path under Resources.
+		static Object[] Assets(string file, string path)
+		{
 			Object[] assets;
 			if (!loaded.TryGetValue(file, out assets))
 			{
