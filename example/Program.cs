@@ -10,16 +10,16 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Object = UnityEngine.Object;
 
-static class Program
+public static class Program
 {
-	static readonly string[] Scenes = { "menu", "yard", "eat", "play", "walk", "sleep" };
+	public static readonly string[] Scenes = { "menu", "yard", "eat", "play", "walk", "sleep" };
 	// The `set` edits of each scene, given again before Awake whenever that scene loads later, as a saved scene's values.
 	static readonly List<string[]> Edits = new List<string[]>();
 	static readonly List<GameObject> Prefabs = new List<GameObject>();
 	static readonly HashSet<Component> SceneMade = new HashSet<Component>();
 	static bool adding;
 
-	static void Fill(int index)
+	public static void Fill(int index)
 	{
 		GameObject camera = new GameObject("Main Camera");
 		camera.tag = "MainCamera";

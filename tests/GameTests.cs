@@ -269,7 +269,7 @@ public class GameTests : Scene
 			Frames();
 			Player.Find("Horse").SendMessage(jobs[i, 0]);
 			Frames(2);
-			Assert.Equal(jobs[i, 1], Scenes[Application.loadedLevel]);
+			Assert.Equal(jobs[i, 1], Program.Scenes[Application.loadedLevel]);
 			Assert.True(Logged("animation Horse: play " + jobs[i, 2]));
 		}
 		Assert.Single(Player.Log, l => l == "audio Horse: one shot heidh");

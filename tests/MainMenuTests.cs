@@ -34,7 +34,7 @@ public class MainMenuTests : Scene
 		Frames();
 		Assert.True(Player.Quitted);
 		Player.Reset();
-		Player.SetScenes(Scenes, Fill);
+		Player.SetScenes(Program.Scenes, Program.Fill);
 		Player.Platform = RuntimePlatform.IPhonePlayer;
 		Menu();
 		Assert.Null(Gui("button CloseButton"));
@@ -95,7 +95,7 @@ public class MainMenuTests : Scene
 	[Fact]
 	public void OneMultiplayerModeLoadsItsSceneAtOnceAndTwoOfferTheChoice()
 	{
-		Player.SetScenes(new[] { "menu", "yard", "BTNetworkLoader", "WFNetworkLoader" }, Fill);
+		Player.SetScenes(new[] { "menu", "yard", "BTNetworkLoader", "WFNetworkLoader" }, Program.Fill);
 		Menu(m => m.WFMultiplayer = true);
 		Assert.NotNull(Gui("label \"Single player\""));
 		Tap(600, 315);

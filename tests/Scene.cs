@@ -9,8 +9,6 @@ using Xunit;
 // Each test starts from an empty scene on the engine stand-in.
 public abstract class Scene
 {
-	protected static readonly string[] Scenes = { "menu", "yard", "eat", "play", "walk", "sleep" };
-
 	protected Scene()
 	{
 		Player.Reset();
@@ -18,41 +16,11 @@ public abstract class Scene
 		Localizator.defaultLanguage = SystemLanguage.English;
 		MusicPlayer.Enabled = true;
 		SoundPlayer.Enabled = true;
-		Player.SetScenes(Scenes, Fill);
+		// The build's scenes, filled by the example host.
+		Player.SetScenes(Program.Scenes, Program.Fill);
 		// A test with a banner leaves its height in Interface, whose Reinit keeps it without one.
 		typeof(Interface).GetField("_bannerSizeY", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0f);
 		Interface.Reinit();
-	}
-
-	// The build's scenes, filled as the example host fills them.
-	protected static void Fill(int index)
-	{
-		GameObject camera = new GameObject("Main Camera");
-		camera.tag = "MainCamera";
-		camera.AddComponent<Camera>();
-		if (index == 0)
-		{
-			new GameObject("Menu").AddComponent<MainMenu>();
-			new GameObject("Music").AddComponent<MusicPlayer>();
-			return;
-		}
-		new GameObject("Interface").AddComponent<UserInterface>();
-		GameObject horse = new GameObject("Horse");
-		if (index == 1)
-			horse.AddComponent<HorseButtScript>();
-		else
-			horse.AddComponent<Animation>();
-		if (index == 2)
-			horse.AddComponent<Eat>();
-		if (index == 3)
-		{
-			horse.AddComponent<AudioSource>();
-			horse.AddComponent<Play>().heidh = (AudioClip)Player.Asset("Sounds/heidh", typeof(AudioClip));
-		}
-		if (index == 4)
-			horse.AddComponent<HorseCaracter>();
-		if (index == 5)
-			horse.AddComponent<Sleep>();
 	}
 
 	protected static void Frames(int count = 1)
