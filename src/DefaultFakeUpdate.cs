@@ -42,6 +42,12 @@ public class DefaultFakeUpdate : MonoBehaviour
 		base.Invoke("NextLevel", 1.2f);
 	}
 
+	void OnDestroy()
+	{
+		AMEvents.AMEvents.ChangeStatus -= this.ChangeStatus;
+		AMEvents.AMEvents.EndShowStatus -= this.EndShowStatus;
+	}
+
 	void NextLevel()
 	{
 		Application.LoadLevel(Application.loadedLevel + 1);

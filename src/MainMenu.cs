@@ -496,8 +496,8 @@ public class MainMenu : ParentInterface {
 	
 	// Закрытие текущего режима или окна
 	void Close () {
-		// Если открыт Options то возврат в меню
-		if(Mode == InterfaceMode.Settings)
+		// Если открыт Options, выбор уровня или сети то возврат в меню
+		if(Mode != InterfaceMode.MainMenu)
 			Mode = InterfaceMode.MainMenu;
 		// Если открыто меню то выход из игры
 		else if(Interface.IsClosable()) 

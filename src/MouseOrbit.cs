@@ -81,7 +81,7 @@ public class MouseOrbit : MonoBehaviour
 
                     // The zoom direction comes from whether the finger gap grew since the last
                     // moved frame, and the amount comes from how far apart the two finger deltas
-                    // are. lastDist starts at 0, so the first pinch counts as spreading.
+                    // are. lastDist is 0 again once a pinch ends, so each pinch starts as spreading.
                     curDist = Vector2.Distance(a.position, b.position);
                     if (curDist > lastDist)
                         distance += Vector2.Distance(a.deltaPosition, b.deltaPosition) * pinchSpeed / 10;
@@ -92,6 +92,8 @@ public class MouseOrbit : MonoBehaviour
                     distance = Mathf.Clamp(distance, minDistance, maxDistance);
                 }
             }
+            else
+                lastDist = 0;
             
 			if (WorkOnPC && UserInterface.Instance != null && Input.GetMouseButton(0) && UserInterface.Instance.Mode == InterfaceMode.Game)
             {

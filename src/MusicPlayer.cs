@@ -54,6 +54,7 @@ public class MusicPlayer : MonoBehaviour {
 			PlayRandomTrack();
 		}
 		else {
+			enabled = false;
 			// 3 - трансформ, аудио-компонент и сам МusicPlayer
 			Component[] components = GetComponents<Component>();
 			if(components.Length == 3)

@@ -120,8 +120,8 @@ public class ParentInterface : MonoBehaviour {
 		centerTextRect = new Rect(0, Screen.height / 2 - Interface.defaultButtonSizeY * 2.25f, Screen.width, Interface.defaultButtonSizeY * 2);
 		leftTextRect = new Rect(Interface.defaultButtonSizeX / 8, Interface.defaultButtonSizeY / 8, Interface.defaultButtonSizeX, Interface.defaultButtonSizeY);
 		topTextRect = new Rect(Screen.width / 2 - Interface.defaultButtonSizeX / 8, Interface.defaultButtonSizeY / 8, Interface.defaultButtonSizeX, Interface.defaultButtonSizeY);
-		leftBottomButton = new Rect(10, fullScreen.height - Interface.defaultButtonSizeX - 10, Interface.defaultButtonSizeX, Interface.defaultButtonSizeY);
-		rightBottomButton = new Rect(fullScreen.width - Interface.defaultButtonSizeX - 10, fullScreen.height - Interface.defaultButtonSizeX - 10, Interface.defaultButtonSizeX, Interface.defaultButtonSizeY);
+		leftBottomButton = new Rect(10, fullScreen.height - Interface.defaultButtonSizeY - 10, Interface.defaultButtonSizeX, Interface.defaultButtonSizeY);
+		rightBottomButton = new Rect(fullScreen.width - Interface.defaultButtonSizeX - 10, fullScreen.height - Interface.defaultButtonSizeY - 10, Interface.defaultButtonSizeX, Interface.defaultButtonSizeY);
 	}
 
 	// Установка работы текущих звуков
@@ -200,6 +200,6 @@ public class ParentInterface : MonoBehaviour {
 
 	// Кнопка
 	public bool Button (Rect rect, Texture2D texture, bool onEnd = false) {
-		return Interface.Button(rect, texture, true);
+		return Interface.Button(rect, texture, onEnd);
 	}
 }

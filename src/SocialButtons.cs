@@ -70,7 +70,7 @@ public class SocialButtons : MonoBehaviour
 
 	void SetLinks()
 	{
-		if(aliases.Length > 0)
+		if(aliases != null && aliases.Length > 0)
 		{
 			TextAsset asset = Resources.Load("bundle") as TextAsset;
 			if(asset != null)

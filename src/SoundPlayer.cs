@@ -83,20 +83,20 @@ public class SoundPlayer : MonoBehaviour
 	{
 		if(Enabled)
 		{
-			if(forced)
-			{
-				Time.timeScale = 1f;
-				muteMusicMode = true;
-				muteMusic = sounds[name].length;
-				MusicPlayer.Instance.GetComponent<AudioSource>().mute = true;
-			}
 			try
 			{
 				if(!sounds.ContainsKey(name))
 					name = GetRandomSound(name);
-				AudioSource.PlayClipAtPoint(sounds[name], Vector3.zero);
+				if(forced)
+				{
+					Time.timeScale = 1f;
+					muteMusicMode = true;
+					muteMusic = sounds[name].length;
+					MusicPlayer.Instance.GetComponent<AudioSource>().mute = true;
+				}
+				AudioSource.PlayClipAtPoint(sounds[name], point);
 			}
-			catch(UnityException e)
+			catch(System.Exception e)
 			{
 				Debug.Log("No sound founded: " + name + "\n" + e.StackTrace);
 			}

@@ -223,7 +223,7 @@ public class GameTests : Scene
 	}
 
 	[Fact]
-	public void SoundsPlayByNameOrPartMuteTheMusicWhenForcedAndLoopOnlyOnce()
+	public void SoundsPlayByNameOrPartMuteTheMusicWhenForcedLogAnUnknownNameAndLoopOnlyOnce()
 	{
 		ToYard();
 		Player.Log.Clear();
@@ -236,6 +236,11 @@ public class GameTests : Scene
 		Assert.True(music.mute);
 		Frames(10);
 		Assert.False(music.mute);
+		SoundPlayer.PlaySound("eid", true);
+		Assert.True(music.mute);
+		Frames(30);
+		SoundPlayer.PlaySound("none");
+		Assert.True(Logged("No sound founded: none"));
 		SoundPlayer player = Ui.GetComponent<SoundPlayer>();
 		Assert.True(player.PlayLoopSound("heidh"));
 		Assert.False(player.PlayLoopSound("heidh"));

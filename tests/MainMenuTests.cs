@@ -44,7 +44,7 @@ public class MainMenuTests : Scene
 	}
 
 	[Fact]
-	public void LevelChoiceLoadsOpenLevelsAndLocksThosePastCompleted()
+	public void LevelChoiceLoadsOpenLevelsLocksThosePastCompletedAndBackOrEscapeReturn()
 	{
 		PlayerPrefs.SetInt("completed", 1);
 		Texture2D level = new Texture2D(1, 1) { name = "level" };
@@ -57,6 +57,11 @@ public class MainMenuTests : Scene
 		Assert.Equal(0, Application.loadedLevel);
 		Tap(760, 40);
 		Assert.Equal(InterfaceMode.MainMenu, menu.Mode);
+		Tap(400, 400);
+		Player.Key(KeyCode.Escape);
+		Frames();
+		Assert.Equal(InterfaceMode.MainMenu, menu.Mode);
+		Assert.False(Player.Quitted);
 		Tap(400, 400);
 		Tap(385, 225);
 		Assert.Equal(2, Application.loadedLevel);
@@ -93,7 +98,7 @@ public class MainMenuTests : Scene
 	}
 
 	[Fact]
-	public void OneMultiplayerModeLoadsItsSceneAtOnceAndTwoOfferTheChoice()
+	public void OneMultiplayerModeLoadsItsSceneAtOnceAndTwoOfferTheChoiceThatBackOrEscapeLeaves()
 	{
 		Player.SetScenes(new[] { "menu", "yard", "BTNetworkLoader", "WFNetworkLoader" }, Program.Fill);
 		Menu(m => m.WFMultiplayer = true);
@@ -106,6 +111,11 @@ public class MainMenuTests : Scene
 		Assert.Equal(InterfaceMode.MultiplayerSelect, menu.Mode);
 		Tap(760, 40);
 		Assert.Equal(InterfaceMode.MainMenu, menu.Mode);
+		Tap(600, 315);
+		Player.Key(KeyCode.Escape);
+		Frames();
+		Assert.Equal(InterfaceMode.MainMenu, menu.Mode);
+		Assert.False(Player.Quitted);
 		Tap(600, 315);
 		Tap(300, 240);
 		Assert.Equal(2, Application.loadedLevel);
