@@ -14,6 +14,15 @@ public class MainMenuTests : Scene
 		return MainMenu.Instance;
 	}
 
+	// Escape on one of the menu's screens goes back to the main menu and does not quit.
+	static void EscapeReturnsToTheMainMenu(MainMenu menu)
+	{
+		Player.Key(KeyCode.Escape);
+		Frames();
+		Assert.Equal(InterfaceMode.MainMenu, menu.Mode);
+		Assert.False(Player.Quitted);
+	}
+
 	[Fact]
 	public void StartMenuDrawsPlayOptionsAndCloseAndPlayLoadsTheFirstLevel()
 	{
@@ -58,10 +67,7 @@ public class MainMenuTests : Scene
 		Tap(760, 40);
 		Assert.Equal(InterfaceMode.MainMenu, menu.Mode);
 		Tap(400, 400);
-		Player.Key(KeyCode.Escape);
-		Frames();
-		Assert.Equal(InterfaceMode.MainMenu, menu.Mode);
-		Assert.False(Player.Quitted);
+		EscapeReturnsToTheMainMenu(menu);
 		Tap(400, 400);
 		Tap(385, 225);
 		Assert.Equal(2, Application.loadedLevel);
@@ -84,10 +90,7 @@ public class MainMenuTests : Scene
 		Tap(400, 390);
 		Assert.True(Interface.UseAccelerometer);
 		Assert.False(Logged("clip at point"));
-		Player.Key(KeyCode.Escape);
-		Frames();
-		Assert.Equal(InterfaceMode.MainMenu, menu.Mode);
-		Assert.False(Player.Quitted);
+		EscapeReturnsToTheMainMenu(menu);
 
 		MusicPlayer.Enabled = SoundPlayer.Enabled = true;
 		Interface.UseAccelerometer = false;
@@ -112,10 +115,7 @@ public class MainMenuTests : Scene
 		Tap(760, 40);
 		Assert.Equal(InterfaceMode.MainMenu, menu.Mode);
 		Tap(600, 315);
-		Player.Key(KeyCode.Escape);
-		Frames();
-		Assert.Equal(InterfaceMode.MainMenu, menu.Mode);
-		Assert.False(Player.Quitted);
+		EscapeReturnsToTheMainMenu(menu);
 		Tap(600, 315);
 		Tap(300, 240);
 		Assert.Equal(2, Application.loadedLevel);
