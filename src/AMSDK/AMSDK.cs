@@ -29,14 +29,12 @@ namespace AMSDK
 
 		public static bool isAdsDisabled ()
 		{
-			bool ret = false;
-			return ret;
+			return false;
 		}
 
 		public static bool isBannerDisplayed ()
 		{
-			bool ret = false;
-			return ret;
+			return false;
 		}
 
 		public static void DisableAds ()
@@ -54,9 +52,8 @@ namespace AMSDK
 			Instance.timer.interval = interval;
 			Instance.timer.start ();
 			Instance.timer.Tick += () => {
-				var resurlt = isBannerDisplayed ();
 				if(callback != null)
-				callback(resurlt);
+				callback(isBannerDisplayed ());
 			};
 		}
 
@@ -123,7 +120,6 @@ namespace AMSDK
 		public void HandleOrientationChangeEvent ()
 		{
 			amLogger.Log ("HandleOrientationChangeEvent");
-			var o = Screen.orientation.ToString();
 		}
 	}
 }

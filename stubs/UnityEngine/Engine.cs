@@ -83,7 +83,6 @@ namespace UnityEngine
 		public static int width { get; internal set; } = 800;
 		public static int height { get; internal set; } = 480;
 		public static int sleepTimeout { get; set; }
-		public static ScreenOrientation orientation { get; set; } = ScreenOrientation.LandscapeLeft;
 	}
 
 	public static class SleepTimeout
@@ -324,5 +323,4 @@ namespace UnityEngine
 	public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
 	public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
 	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
-	public enum ScreenOrientation { Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight }
 }
