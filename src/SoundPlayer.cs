@@ -26,7 +26,7 @@ public class SoundPlayer : MonoBehaviour
 			AudioClip clip = (AudioClip)soundObj;
 			if(sounds.ContainsKey(clip.name))
 				continue;
-			sounds.Add(clip.name, (AudioClip)soundObj);
+			sounds.Add(clip.name, clip);
 		}
 	}
 

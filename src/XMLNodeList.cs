@@ -9,9 +9,7 @@ public class XMLNodeList : ArrayList
 
   public XMLNode Pop()
   {
-    XMLNode nod = null;
-
-    nod = (XMLNode) this[ Count - 1 ];
+    XMLNode nod = (XMLNode) this[ Count - 1 ];
 
     Remove( nod );
 
