@@ -3,7 +3,7 @@ using UnityEngine;
 // Класс реализующий главное меню игры
 public class MainMenu : ParentInterface {
 	// Указатель на класс интерфейса
-	private static MainMenu instace;
+	private static MainMenu instance;
 	// Размер кнопок на экране выбора уровней
 	public float LevelButtonSizeCoeff = 1;
 	// Кол-во столбцов
@@ -81,7 +81,7 @@ public class MainMenu : ParentInterface {
 
 	// Указатель на класс интерфейса
 	public static MainMenu Instance {
-		get { return instace; }
+		get { return instance; }
 	}
 
 	// Возвращает включен ли мультиплеер
@@ -103,7 +103,7 @@ public class MainMenu : ParentInterface {
 		if(LockedLevels)
 			InitProgress();
 		LoadSoundSettings();
-		instace = this;
+		instance = this;
 	}
 
 	// Инициализация интерфейса
