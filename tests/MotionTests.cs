@@ -4,7 +4,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// Camera, motion and effect scripts (issue 6), each added to a scene as the host's add/set does, then run frame by frame.
+// Camera, motion and effect scripts, each added to a scene as the host's add/set does, then run frame by frame.
 public class MotionTests : Scene
 {
 	static T Add<T>(string name) where T : Component

@@ -45,8 +45,8 @@ public class SdkTests : Scene
 	{
 		new GameObject("AMSDK").AddComponent<SDK>();
 		List<string> calls = new List<string>();
-		SDK.StartTimerDisplayedBanner(0.02f, shown => calls.Add("first " + shown));
-		SDK.StartTimerDisplayedBanner(0.02f, shown => calls.Add("second " + shown));
+		SDK.StartTimerDisplayedBanner(Player.FrameTime, shown => calls.Add("first " + shown));
+		SDK.StartTimerDisplayedBanner(Player.FrameTime, shown => calls.Add("second " + shown));
 		Frames(3);
 		Assert.Equal(new[] { "second False" }, calls);
 		Assert.Null(Player.Find("AMSDK"));
