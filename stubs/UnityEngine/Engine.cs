@@ -88,7 +88,6 @@ namespace UnityEngine
 	public static class SleepTimeout
 	{
 		public const int NeverSleep = -1;
-		public const int SystemSetting = -2;
 	}
 
 	public struct Touch
@@ -148,13 +147,6 @@ namespace UnityEngine
 		public static void LogError(object message)
 		{
 			Player.Write("error: " + message);
-		}
-	}
-
-	public class UnityException : Exception
-	{
-		public UnityException(string message) : base(message)
-		{
 		}
 	}
 
